@@ -12,7 +12,7 @@ public class SerializeField : Attribute { }
 public enum KeyCode { Escape }
 public struct Quaternion { public static Quaternion identity; }
 public struct Bounds { public Vector3 size; }
-public struct Vector3 { public float x, y, z; }
+public struct Vector3 { public float x, y; }
 
 public struct Vector2
 {
@@ -130,7 +130,7 @@ public class WaitForSeconds
     public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
-public class Transform : Component { public Vector3 position, localScale = new() { x = 1, y = 1, z = 1 }; }
+public class Transform : Component { public Vector3 position, localScale = new() { x = 1, y = 1 }; }
 public class Rigidbody2D : Component { public Vector2 velocity; }
 public class Collider2D : Component { }
 public class Collision2D { public GameObject gameObject; }
