@@ -50,6 +50,7 @@ public class ControlGameplay : MonoBehaviour
     }
     public void Menu()
     {
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene("MainMenu");
     }
     public void RestartGame()
@@ -58,6 +59,7 @@ public class ControlGameplay : MonoBehaviour
         // kept under "SavedScene".
         currentScene = SceneManager.GetActiveScene().buildIndex;
         PlayerPrefs.SetInt("SavedScene", currentScene);
+        Time.timeScale = 1.0f;
         SceneManager.LoadScene(PlayerPrefs.GetInt("SavedScene"));
         au.playOnAwake = true;
     }

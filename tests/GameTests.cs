@@ -76,7 +76,7 @@ public class GameTests
     [Fact]
     public void RestartReloadsTheSameLevelAfresh()
     {
-        Assert.StartsWith("GameplayLevel4 | score 0 | panel hidden", Run("click Play3", "pass", "click RestartGame"));
+        Assert.StartsWith("GameplayLevel4 | score 0 | panel hidden | pause hidden | time scale 1", Run("click Play3", "pass", "key Escape", "click RestartGame"));
         Assert.Contains("score 1 ", Run("pass"));
     }
 
