@@ -15,8 +15,8 @@ public class NewBehaviourScript : MonoBehaviour
         float worldWidth = worldHeight * Screen.width / Screen.height;
 
         // Scales the sprite so its current world size fills the view exactly.
-        temp.y = worldHeight / height;
-        temp.x = worldWidth / width;
+        temp.y *= worldHeight / height;
+        temp.x *= worldWidth / width;
 
         transform.localScale = temp;
     }
