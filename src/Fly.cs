@@ -11,7 +11,7 @@ public class Fly : MonoBehaviour
     [SerializeField]
     AudioClip fly, ping, dead;
 
-    bool isAlive, isDead;
+    bool isAlive, tapped;
 
     public float bounce = 4.5f;
     GameObject spawner;
@@ -61,11 +61,11 @@ public class Fly : MonoBehaviour
     }
     void flying()
     {
-        // isDead is the tap request set by Button; it is cleared here, so one tap gives one jump,
+        // tapped is set by Button and cleared here, so one tap gives one jump,
         // and taps after death do nothing.
-        if (isAlive && isDead)
+        if (isAlive && tapped)
         {
-            isDead = false;
+            tapped = false;
             // Replaces the vertical speed rather than adding to it, so each jump is the same
             // height however fast it was falling.
             body.velocity = new Vector2(body.velocity.x, bounce);
@@ -75,7 +75,7 @@ public class Fly : MonoBehaviour
     }
     public void Button()
     {
-        isDead = true;
+        tapped = true;
     }
     private void OnTriggerEnter2D(Collider2D target)
     {
